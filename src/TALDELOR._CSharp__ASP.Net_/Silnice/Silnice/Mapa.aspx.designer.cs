@@ -1,0 +1,7 @@
+namespace VytezovaniVozidel
+{
+    public partial class Mapa
+    {
+        protected global::DevExpress.Web.ASPxEditors.ASPxButton ASPxButton1;
+    }
+}
