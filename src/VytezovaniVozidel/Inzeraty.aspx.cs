@@ -7,13 +7,8 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.OracleClient;
-using DevExpress.Data;
-using DevExpress.Data.Filtering;
-using DevExpress.Data.Linq;
-using DevExpress.Data.Linq.Helpers;
 using DevExpress.Web.ASPxEditors;
 using DevExpress.Web.ASPxGridView;
-using DevExpress.Web.ASPxHiddenField;
 
 
 

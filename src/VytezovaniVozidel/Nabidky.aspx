@@ -1,4 +1,4 @@
-<%@ Page Language="C#" UnobtrusiveValidationMode="None" MasterPageFile="~/Layout.Master"
+<%@ Page Language="C#" MasterPageFile="~/MasterPage.Master"
     AutoEventWireup="true" CodeBehind="Nabidky.aspx.cs" Inherits="VytezovaniVozidel.Nabidky" %>
 
 <%@ Register Assembly="DevExpress.Web.ASPxEditors.v10.2" Namespace="DevExpress.Web.ASPxEditors"
@@ -7,7 +7,7 @@
     TagPrefix="dx" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="head" runat="server">
 </asp:Content>
-<asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Content ID="Content2" ContentPlaceHolderID="DefaultDomu" runat="server">
     <asp:RadioButtonList runat="server" AutoPostBack="True" RepeatDirection="Horizontal"
         ID="rdTyp" OnSelectedIndexChanged="RadioButtonList1_SelectedIndexChanged">
         <asp:ListItem Text="Do volného místa" Selected="True">

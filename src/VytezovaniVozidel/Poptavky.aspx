@@ -1,5 +1,5 @@
-<%@ Page Language="C#" AutoEventWireup="true" UnobtrusiveValidationMode="None" CodeBehind="Poptavky.aspx.cs"
-    MasterPageFile="~/Layout.Master" Inherits="VytezovaniVozidel.Poptavky" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Poptavky.aspx.cs"
+    MasterPageFile="~/MasterPage.Master" Inherits="VytezovaniVozidel.Poptavky" %>
 
 <%@ Register Assembly="DevExpress.Web.ASPxEditors.v10.2, Version=10.2.3.0, Culture=neutral, PublicKeyToken=b88d1754d700e49a"
     Namespace="DevExpress.Web.ASPxEditors" TagPrefix="dx" %>
@@ -7,7 +7,7 @@
     Namespace="DevExpress.Web.ASPxGridView" TagPrefix="dx" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="head" runat="server">
 </asp:Content>
-<asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Content ID="Content2" ContentPlaceHolderID="DefaultDomu" runat="server">
     <asp:RadioButtonList runat="server" AutoPostBack="True" RepeatDirection="Horizontal"
         ID="rdTyp_P" OnSelectedIndexChanged="RadioButtonList1_SelectedIndexChanged">
         <asp:ListItem Text="Do volného vozidla" Selected="True">
