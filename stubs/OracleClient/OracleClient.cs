@@ -26,6 +26,21 @@ namespace System.Data.OracleClient
 
     public sealed class OracleDataAdapter : DbDataAdapter { }
 
+    // Mono's DbProviderFactories keeps its own row for the "System.Data.OracleClient" invariant whatever the config says:
+    // this module, named in Web.config, points that row at the stand-in's factory, for the site's SqlDataSources.
+    public sealed class OracleClientModule : System.Web.IHttpModule
+    {
+        public void Init(System.Web.HttpApplication context)
+        {
+            DataTable providers = (DataTable)typeof(DbProviderFactories).GetMethod("GetProviderTable",
+                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
+            providers.Columns["AssemblyQualifiedName"].ReadOnly = false;
+            providers.Rows.Find("System.Data.OracleClient")["AssemblyQualifiedName"] = typeof(OracleClientFactory).AssemblyQualifiedName;
+        }
+
+        public void Dispose() { }
+    }
+
     public sealed class OracleConnection : DbConnection
     {
         string connectionString;
