@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# bash run.sh start   builds the site and starts it on http://127.0.0.1:$PORT/ (default 8080):
+# bash run.sh start   installs what is missing (Debian packages), builds the site and starts it on http://127.0.0.1:$PORT/ (default 8080):
 #                     MariaDB (the Oracle stand-in's server, stubs/mariadb.cnf), fastcgi-mono-server4 and nginx
 # bash run.sh test    the same, then the tests against it, then stops it
 # bash run.sh stop    stops what start started
@@ -16,7 +16,19 @@ stop() {
     [ -f "$data/mysql.pid" ] && kill "$(cat "$data/mysql.pid")" 2>/dev/null || true
 }
 
+deps() {
+    local missing=""
+    for p in mono-devel mono-fastcgi-server4 nginx-light mariadb-server curl; do
+        dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"
+    done
+    if [ -n "$missing" ]; then
+        apt-get update
+        DEBIAN_FRONTEND=noninteractive apt-get install -y $missing
+    fi
+}
+
 start() {
+    deps
     dotnet build "$site/VytezovaniVozidel.csproj" -nologo -v q
     mkdir -p "$data"
     if [ ! -d "$data/mariadb" ]; then

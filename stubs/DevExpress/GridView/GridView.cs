@@ -432,7 +432,7 @@ namespace DevExpress.Web.ASPxGridView
                 GridViewDataItemTemplateContainer[] cells = new GridViewDataItemTemplateContainer[Rows.Count];
                 for (int i = 0; i < cells.Length; i++)
                 {
-                    cells[i] = new GridViewDataItemTemplateContainer(i, Rows[i]);
+                    cells[i] = new GridViewDataItemTemplateContainer(i, Rows[i]) { EnableViewState = false }; // made anew each request
                     c.DataItemTemplate.InstantiateIn(cells[i]);
                     Controls.Add(cells[i]);
                     cells[i].DataBind();
