@@ -15,11 +15,11 @@ namespace Site.Tests
     public sealed class Browser
     {
         public const string P = "ctl00$DefaultDomu$";
-        public static readonly Uri Site = new Uri(Environment.GetEnvironmentVariable("SITE_URL") ?? "http://127.0.0.1:8080/");
+        public static readonly Uri SiteUrl = new Uri(Environment.GetEnvironmentVariable("SITE_URL") ?? "http://127.0.0.1:8080/");
         public readonly CookieContainer Cookies = new CookieContainer();
         readonly HttpClient http;
 
-        public Browser() { http = new HttpClient(new HttpClientHandler { CookieContainer = Cookies }) { BaseAddress = Site }; }
+        public Browser() { http = new HttpClient(new HttpClientHandler { CookieContainer = Cookies }) { BaseAddress = SiteUrl }; }
 
         public string Page { get; private set; } = "";
         public Uri Url { get; private set; }
@@ -93,6 +93,14 @@ namespace Site.Tests
         public int RowIndex(string grid, string cell)
         {
             return Rows(grid).FindIndex(r => r.Contains(cell));
+        }
+
+        // a row's cell under the column captioned so
+        public string Cell(string grid, int row, string caption)
+        {
+            string header = Regex.Match(Page, "id=\"[^\"]*_" + grid + "\">.*?<tr>(.*?)</tr>", RegexOptions.Singleline).Groups[1].Value;
+            List<string> captions = Regex.Matches(header, "<th>(.*?)</th>").Select(m => Text(m.Groups[1].Value).Trim()).ToList();
+            return Rows(grid)[row][captions.IndexOf(caption)];
         }
 
         // a new user, registered and logged in
