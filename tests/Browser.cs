@@ -98,7 +98,7 @@ namespace Site.Tests
         // a row's cell under the column captioned so
         public string Cell(string grid, int row, string caption)
         {
-            string header = Regex.Match(Page, "id=\"[^\"]*_" + grid + "\">.*?<tr>(.*?)</tr>", RegexOptions.Singleline).Groups[1].Value;
+            string header = Regex.Match(Page, "id=\"[^\"]*_" + Regex.Escape(grid.Replace("$", "_")) + "\">.*?<tr>(.*?)</tr>", RegexOptions.Singleline).Groups[1].Value;
             List<string> captions = Regex.Matches(header, "<th>(.*?)</th>").Select(m => Text(m.Groups[1].Value).Trim()).ToList();
             return Rows(grid)[row][captions.IndexOf(caption)];
         }
