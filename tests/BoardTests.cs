@@ -12,17 +12,18 @@ namespace Site.Tests
         const string Grid = "ASPxGV_Inzeraty";
         const string Detail = Grid + "$detail$ASPxGridDetail";
 
-        // another user looking at the board, and the row of the owner's ad there
-        static Browser Visitor(DateTime when, out int row)
+        // another user looking at the board filtered to the owner's ad, and its row there
+        internal static Browser Visitor(DateTime when, out int row)
         {
             string nick;
             Browser b = NewUser(out nick);
+            b.Filter(Grid, "DATUM", when.ToString("dd.MM.yyyy HH:mm"));
             row = b.RowIndex(Grid, when.ToString("dd.MM.yyyy HH:mm"));
             return b;
         }
 
         // the Rezervace button of a row: focus it, then the callback panel's callback
-        static void Reserve(Browser b, int row, string seats, string space, string note)
+        internal static void Reserve(Browser b, int row, string seats, string space, string note)
         {
             b.Post(new Dictionary<string, string> { [P + Grid] = row.ToString() }, P + "ASPxCallbackPanel");
             b.Click("ASPxButton1", new Dictionary<string, string> { [P + "ASPxPOP_PocOs"] = seats, [P + "ASPxPOP_VolneMisto"] = space, [P + "ASPxPOP_Pozn"] = note });
@@ -39,7 +40,76 @@ namespace Site.Tests
             Assert.Equal("4", b.Cell(Grid, row, "Zbýva"));
             Assert.Equal("Nabídka", b.Cell(Grid, row, "Typ"));
             Assert.Equal("Nákladní", b.Cell(Grid, row, "Doprava"));
-            Assert.Equal(-1, b.RowIndex(Grid, past.ToString("dd.MM.yyyy HH:mm")));
+            b.Filter(Grid, "DATUM", past.ToString("dd.MM.yyyy HH:mm"));
+            Assert.Empty(b.Rows(Grid));
+        }
+
+        [Fact]
+        public void FilterRowNarrowsTheBoardAndVymazatClearsIt()
+        {
+            DateTime when = AdTests.UniqueDate();
+            AdTests.Owner(when, "", "5", tab: 3);
+            Browser b = new Browser();
+            b.Get("Default.aspx");
+            List<string[]> all = b.Rows(Grid);
+            Assert.DoesNotContain("Vymazat", b.Text());
+
+            b.Filter(Grid, "NAZEV_INZERATU", "Poptávka");
+            Assert.All(b.Rows(Grid), r => Assert.Equal("Poptávka", r[1]));
+            b.Filter(Grid, "DATUM", when.ToString("dd.MM.yyyy"));
+            Assert.All(b.Rows(Grid), r => Assert.StartsWith(when.ToString("dd.MM.yyyy"), r[3]));
+            b.Filter(Grid, "ODKUD", "pRA");
+            Assert.Contains("[Typ] = 'Poptávka' And [Datum] Begins with '" + when.ToString("dd.MM.yyyy") + "' And [Odkud] Begins with 'pRA' Vymazat", b.Text());
+            Assert.Contains(b.Rows(Grid), r => r.Contains(when.ToString("dd.MM.yyyy HH:mm")));
+            b.Filter(Grid, "ODKUD", "Brn");
+            Assert.Empty(b.Rows(Grid));
+
+            b.Post(target: P + Grid, argument: "Z");
+            Assert.Equal(all, b.Rows(Grid));
+            Assert.DoesNotContain("Vymazat", b.Text());
+        }
+
+        [Fact]
+        public void ALoggedInUsersFilterComesBackUntilLogOut()
+        {
+            DateTime when = AdTests.UniqueDate();
+            AdTests.Owner(when, "4", "");
+            string nick;
+            Browser b = NewUser(out nick);
+            b.Filter(Grid, "DATUM", when.ToString("dd.MM.yyyy HH:mm"));
+            b.Menu(2);
+            b.Menu(0);
+            Assert.Single(b.Rows(Grid));
+            Assert.Equal(when.ToString("dd.MM.yyyy HH:mm"), b.Value(Grid + "$fDATUM"));
+
+            b.Menu(3);
+            Browser anonymous = new Browser();
+            anonymous.Get("Default.aspx");
+            Assert.Equal(anonymous.Rows(Grid), b.Rows(Grid));
+            b.LogIn(nick, "heslo");
+            Assert.Single(b.Rows(Grid));
+        }
+
+        [Fact]
+        public void TheBoardShowsTenAdsAPageAndReservesOnPageTwo()
+        {
+            DateTime first = DateTime.Now.AddHours(2);
+            Browser owner = AdTests.Owner(first, "4", "");
+            for (int i = 1; i <= 11; i++) AdTests.Save(owner, 1, first.AddMinutes(i), "4", "", "strana");
+            string nick;
+            Browser b = NewUser(out nick);
+            Assert.Equal(10, b.Rows(Grid).Count);
+            b.Post(target: P + Grid, argument: "P1");
+            Assert.Contains("< 1 2", b.Text());
+            string[] row = b.Rows(Grid)[0];
+            int index = b.RowIndex(Grid, row[3]);
+            Assert.Equal(10, index);
+            string left = b.Cell(Grid, index, "Zbýva");
+
+            Reserve(b, index, "1", "", "");
+            Assert.Equal("Rezervace byla úspěšná", b.Label("ASPxLabRezervace"));
+            b.Filter(Grid, "DATUM", row[3]);
+            Assert.Equal((int.Parse(left) - 1).ToString(), b.Cell(Grid, 0, "Zbýva"));
         }
 
         [Fact]

@@ -90,9 +90,24 @@ namespace Site.Tests
                 .ToList();
         }
 
+        // a row's visible index: counted over all pages
         public int RowIndex(string grid, string cell)
         {
-            return Rows(grid).FindIndex(r => r.Contains(cell));
+            int row = Rows(grid).FindIndex(r => r.Contains(cell));
+            return row < 0 ? -1 : row + First(grid);
+        }
+
+        // the visible index of the grid's first row on this page
+        int First(string grid)
+        {
+            Match m = Regex.Match(Page, "getElementsByName\\(&#39;" + Regex.Escape(P + grid) + "&#39;\\)\\[0\\];f.value=(\\d+);");
+            return m.Success ? int.Parse(m.Groups[1].Value) : 0;
+        }
+
+        // types or picks a value in the filter row cell of the column bound to field
+        public void Filter(string grid, string field, string value)
+        {
+            Post(new Dictionary<string, string> { [P + grid + "$f" + field] = value }, P + grid, "F");
         }
 
         // a row's cell under the column captioned so
@@ -100,7 +115,7 @@ namespace Site.Tests
         {
             string header = Regex.Match(Page, "id=\"[^\"]*_" + Regex.Escape(grid.Replace("$", "_")) + "\">.*?<tr>(.*?)</tr>", RegexOptions.Singleline).Groups[1].Value;
             List<string> captions = Regex.Matches(header, "<th>(.*?)</th>").Select(m => Text(m.Groups[1].Value).Trim()).ToList();
-            return Rows(grid)[row][captions.IndexOf(caption)];
+            return Rows(grid)[row - First(grid)][captions.IndexOf(caption)];
         }
 
         // a new user, registered and logged in

@@ -1,6 +1,7 @@
 // Stand-in for DevExpress.Web.ASPxGridView.v10.2 (DevExpress ASPxGridView), which no registry serves.
-// Only the members this site calls, on System.Web's DataBoundControl; settings it cannot honour
-// (filter row, paging, cookies, loading panel, keyboard) are kept and ignored.
+// Only the members this site calls, on System.Web's DataBoundControl. It honours the filter row and filter bar,
+// paging (PageSize, NumericButtonCount), the filter kept in a cookie (SettingsCookies), the popup edit form and
+// one expanded detail row; the other settings (loading panel, customization window, keyboard, grid lines) are kept and ignored.
 // Not DevExpress code: written from the site's callers.
 using System;
 using System.Collections;
@@ -124,7 +125,7 @@ namespace DevExpress.Web.ASPxGridView
     public class GridViewDetailRowTemplateContainer : Control, INamingContainer
     {
         public GridViewDetailRowTemplateContainer(int visibleIndex, object keyValue) { VisibleIndex = visibleIndex; KeyValue = keyValue; }
-        public int VisibleIndex { get; private set; }
+        public int VisibleIndex { get; internal set; }
         public object KeyValue { get; private set; }
     }
 
@@ -201,7 +202,8 @@ namespace DevExpress.Web.ASPxGridView
         public bool StoreFiltering { get; set; }
     }
 
-    // Rows come from DataSource or DataSourceID, read when the grid is bound or, failing that, when they are first needed.
+    // Rows come from DataSource or DataSourceID, read when the grid is bound or, failing that, when they are first needed;
+    // visible indices count the rows the filter leaves, over all pages. The expanded detail row is kept by its key.
     // Columns and settings set in code are kept in view state; the focused row travels in a hidden field named as the grid.
     // Commands (edit, delete, expand, update, cancel) are postbacks to the grid; edits go through the DataSourceID's view.
     [ParseChildren(true), PersistChildren(false)]
@@ -210,7 +212,7 @@ namespace DevExpress.Web.ASPxGridView
         readonly GridViewColumnCollection columns = new GridViewColumnCollection();
         readonly GridViewTemplates templates = new GridViewTemplates();
         int markupColumns;
-        List<DataRowView> rows;
+        List<DataRowView> rows, shown;
         GridViewDetailRowTemplateContainer detail;
         readonly Dictionary<GridViewColumn, GridViewDataItemTemplateContainer[]> cellTemplates = new Dictionary<GridViewColumn, GridViewDataItemTemplateContainer[]>();
 
@@ -249,7 +251,10 @@ namespace DevExpress.Web.ASPxGridView
         public string ClientInstanceName { get { return (string)ViewState["Client"]; } set { ViewState["Client"] = value; } }
         public int FocusedRowIndex { get { return (int?)ViewState["Focused"] ?? 0; } set { ViewState["Focused"] = value; } }
         int EditingRow { get { return (int?)ViewState["Editing"] ?? -1; } set { ViewState["Editing"] = value; } } // -2: a new row
-        int ExpandedRow { get { return (int?)ViewState["Expanded"] ?? -1; } set { ViewState["Expanded"] = value; } }
+        int PageIndex { get { return (int?)ViewState["Page"] ?? 0; } set { ViewState["Page"] = value; } }
+        int PageRows { get { return settingsPager.PageSize > 0 ? settingsPager.PageSize : Math.Max(Rows.Count, 1); } }
+        string Filter { get { return (string)ViewState["Filter"] ?? ""; } set { ViewState["Filter"] = value; } } // FieldName=value&...
+        bool StoreFilter { get { return settingsCookies.Enabled && settingsCookies.StoreFiltering; } }
         object ExpandedKey { get { return ViewState["ExpandedKey"]; } set { ViewState["ExpandedKey"] = value; } }
 
         public event EventHandler BeforePerformDataSelect;
@@ -263,8 +268,30 @@ namespace DevExpress.Web.ASPxGridView
             get
             {
                 if (rows == null) DataBind();
-                return rows;
+                if (shown == null)
+                {
+                    NameValueCollection filter = HttpUtility.ParseQueryString(Filter);
+                    shown = rows.Where(r => filter.AllKeys.All(f => Matches(f, r[f], filter[f]))).ToList();
+                }
+                return shown;
             }
+        }
+
+        // a combo-box column's value equals the picked item; any other column's text begins with what was typed
+        bool Matches(string fieldName, object value, string filter)
+        {
+            GridViewDataColumn c = columns.OfType<GridViewDataColumn>().First(d => d.FieldName == fieldName);
+            if (c is GridViewDataComboBoxColumn) return Convert.ToString(value) == filter;
+            return Format(c, value).StartsWith(filter, StringComparison.OrdinalIgnoreCase);
+        }
+
+        void SetFilter(string filter)
+        {
+            Filter = filter;
+            shown = null;
+            PageIndex = 0;
+            FocusedRowIndex = 0;
+            if (StoreFilter) Page.Response.Cookies.Add(new HttpCookie(settingsCookies.CookiesID, HttpUtility.UrlEncode(filter)) { Expires = DateTime.Now.AddYears(1) });
         }
 
         public DataRow GetDataRow(int visibleIndex)
@@ -339,6 +366,7 @@ namespace DevExpress.Web.ASPxGridView
         {
             base.PerformDataBinding(data);
             rows = data == null ? new List<DataRowView>() : data.Cast<DataRowView>().ToList();
+            shown = null;
         }
 
         protected override void OnInit(EventArgs e)
@@ -380,9 +408,17 @@ namespace DevExpress.Web.ASPxGridView
         public bool LoadPostData(string postDataKey, NameValueCollection postCollection)
         {
             int focused;
-            if (!int.TryParse(postCollection[postDataKey], out focused) || focused == FocusedRowIndex) return false;
-            FocusedRowIndex = focused;
-            return true;
+            bool moved = int.TryParse(postCollection[postDataKey], out focused) && focused != FocusedRowIndex;
+            if (moved) FocusedRowIndex = focused;
+            NameValueCollection filter = HttpUtility.ParseQueryString(Filter);
+            foreach (GridViewDataColumn c in FilterColumns())
+            {
+                string v = postCollection[UniqueID + "$f" + c.FieldName];
+                if (v == "") filter.Remove(c.FieldName);
+                else if (v != null) filter[c.FieldName] = v;
+            }
+            if (filter.ToString() != Filter) SetFilter(filter.ToString());
+            return moved;
         }
 
         public void RaisePostDataChangedEvent()
@@ -401,9 +437,10 @@ namespace DevExpress.Web.ASPxGridView
                 case 'D': DeleteRow(i); break;
                 case 'U': Update(); break;
                 case 'C': EditingRow = -1; break;
+                case 'P': PageIndex = i; FocusedRowIndex = i * PageRows; break;
+                case 'Z': SetFilter(""); break;
                 case 'X':
-                    ExpandedKey = ExpandedRow == i ? null : GetRowValues(i, KeyFieldName);
-                    ExpandedRow = ExpandedRow == i ? -1 : i;
+                    ExpandedKey = i == ExpandedIndex() ? null : GetRowValues(i, KeyFieldName);
                     ChildControlsCreated = false;
                     break;
             }
@@ -413,9 +450,9 @@ namespace DevExpress.Web.ASPxGridView
         {
             Controls.Clear();
             detail = null;
-            if (ExpandedRow >= 0 && templates.DetailRow != null)
+            if (ExpandedKey != null && templates.DetailRow != null)
             {
-                detail = new GridViewDetailRowTemplateContainer(ExpandedRow, ExpandedKey) { ID = "detail" };
+                detail = new GridViewDetailRowTemplateContainer(-1, ExpandedKey) { ID = "detail" };
                 templates.DetailRow.InstantiateIn(detail);
                 Controls.Add(detail);
             }
@@ -425,6 +462,15 @@ namespace DevExpress.Web.ASPxGridView
         {
             base.OnPreRender(e);
             Page.ClientScript.GetPostBackEventReference(this, "");
+            if (!Page.IsPostBack && StoreFilter && Page.Request.Cookies[settingsCookies.CookiesID] != null)
+                SetFilter(HttpUtility.UrlDecode(Page.Request.Cookies[settingsCookies.CookiesID].Value));
+            if (PageIndex * PageRows >= Rows.Count) PageIndex = (Math.Max(Rows.Count, 1) - 1) / PageRows;
+            if (detail != null && (detail.VisibleIndex = ExpandedIndex()) < 0)
+            {
+                Controls.Remove(detail); // its row is gone
+                detail = null;
+                ExpandedKey = null;
+            }
             if (FocusedRowIndex >= Rows.Count) FocusedRowIndex = Rows.Count - 1;
             if (FocusedRowIndex < 0 && Rows.Count > 0) FocusedRowIndex = 0;
             foreach (GridViewDataColumn c in VisibleColumns().OfType<GridViewDataColumn>().Where(c => c.DataItemTemplate != null))
@@ -442,6 +488,16 @@ namespace DevExpress.Web.ASPxGridView
             if (ClientInstanceName != null)
                 Page.ClientScript.RegisterStartupScript(GetType(), UniqueID, string.Format(
                     "window.{0}={{SetFocusedRowIndex:function(i){{document.getElementsByName('{1}')[0].value=i;}}}};", ClientInstanceName, UniqueID), true);
+        }
+
+        int ExpandedIndex()
+        {
+            return ExpandedKey == null ? -1 : Rows.FindIndex(r => Convert.ToString(r[KeyFieldName]) == Convert.ToString(ExpandedKey));
+        }
+
+        IEnumerable<GridViewDataColumn> FilterColumns()
+        {
+            return settings.ShowFilterRow ? VisibleColumns().OfType<GridViewDataColumn>().Where(c => c.FieldName != null) : new GridViewDataColumn[0];
         }
 
         List<GridViewColumn> VisibleColumns()
@@ -495,12 +551,14 @@ namespace DevExpress.Web.ASPxGridView
             if (settingsDetail.ShowDetailRow) writer.Write("<th></th>");
             foreach (GridViewColumn c in visible) writer.Write("<th>{0}</th>", HttpUtility.HtmlEncode(c.Caption));
             writer.Write("</tr>");
+            if (settings.ShowFilterRow) RenderFilterRow(writer, visible);
             string focus = "var f=document.getElementsByName('" + UniqueID + "')[0];f.value={0};" + Page.ClientScript.GetPostBackEventReference(this, "");
-            for (int i = 0; i < Rows.Count; i++)
+            int expanded = ExpandedIndex();
+            for (int i = PageIndex * PageRows; i < Math.Min(Rows.Count, (PageIndex + 1) * PageRows); i++)
             {
                 writer.Write("<tr{0} onclick=\"if(!/^(INPUT|A|SELECT|TEXTAREA)$/.test(event.target.tagName)){{{1}}}\">",
                     i == FocusedRowIndex ? " class=\"focused\" style=\"background:#cde\"" : "", HttpUtility.HtmlAttributeEncode(string.Format(focus, i)));
-                if (settingsDetail.ShowDetailRow) writer.Write("<td>{0}</td>", Link("X" + i, i == ExpandedRow ? "-" : "+"));
+                if (settingsDetail.ShowDetailRow) writer.Write("<td>{0}</td>", Link("X" + i, i == expanded ? "-" : "+"));
                 foreach (GridViewColumn c in visible)
                 {
                     writer.Write("<td>");
@@ -518,7 +576,7 @@ namespace DevExpress.Web.ASPxGridView
                     writer.Write("</td>");
                 }
                 writer.Write("</tr>");
-                if (i == ExpandedRow && detail != null)
+                if (i == expanded && detail != null)
                 {
                     writer.Write("<tr><td colspan=\"{0}\">", visible.Count + 1);
                     detail.RenderControl(writer);
@@ -526,8 +584,66 @@ namespace DevExpress.Web.ASPxGridView
                 }
             }
             writer.Write("</table>");
+            if (Filter != "" && settings.ShowFilterBar != GridViewStatusBarMode.Hidden)
+            {
+                NameValueCollection filter = HttpUtility.ParseQueryString(Filter);
+                writer.Write("<div class=\"filterbar\">{0} {1}</div>", HttpUtility.HtmlEncode(string.Join(" And ", filter.AllKeys.Select(f =>
+                    string.Format(columns[f] is GridViewDataComboBoxColumn ? "[{0}] = '{1}'" : "[{0}] Begins with '{1}'", columns[f].Caption, filter[f])))),
+                    Link("Z", settingsText.FilterBarClear ?? "Clear"));
+            }
+            if (PageRows < Rows.Count) RenderPager(writer);
             if (EditingRow != -1) RenderEditForm(writer);
             writer.Write("</div>");
+        }
+
+        // Under the headers: a drop-down of its items for a combo-box column, a text box for any other data column.
+        void RenderFilterRow(HtmlTextWriter writer, List<GridViewColumn> visible)
+        {
+            NameValueCollection filter = HttpUtility.ParseQueryString(Filter);
+            string post = HttpUtility.HtmlAttributeEncode(Page.ClientScript.GetPostBackEventReference(this, "F"));
+            writer.Write("<tr class=\"filterrow\">");
+            if (settingsDetail.ShowDetailRow) writer.Write("<td></td>");
+            foreach (GridViewColumn c in visible)
+            {
+                writer.Write("<td>");
+                if (FilterColumns().Contains(c))
+                {
+                    string name = UniqueID + "$f" + ((GridViewDataColumn)c).FieldName, value = filter[((GridViewDataColumn)c).FieldName] ?? "";
+                    if (c is GridViewDataComboBoxColumn)
+                        RenderSelect(writer, name, ((GridViewDataComboBoxColumn)c).PropertiesComboBox, value, " onchange=\"" + post + "\"");
+                    else
+                        writer.Write("<input name=\"{0}\" value=\"{1}\" onchange=\"{2}\" onkeydown=\"if(event.keyCode==13){{{2};return false;}}\" />",
+                            name, HttpUtility.HtmlAttributeEncode(value), post);
+                }
+                writer.Write("</td>");
+            }
+            writer.Write("</tr>");
+        }
+
+        // Previous, at most NumericButtonCount page numbers around the current one, next.
+        void RenderPager(HtmlTextWriter writer)
+        {
+            int pages = (Rows.Count - 1) / PageRows + 1, count = settingsPager.NumericButtonCount > 0 ? settingsPager.NumericButtonCount : 10;
+            int first = Math.Max(0, Math.Min(PageIndex - count / 2, pages - count));
+            writer.Write("<div class=\"pager\">");
+            if (PageIndex > 0) writer.Write(Link("P" + (PageIndex - 1), "<"));
+            for (int p = first; p < Math.Min(pages, first + count); p++)
+                writer.Write(p == PageIndex ? "<b>" + (p + 1) + "</b> " : Link("P" + p, (p + 1).ToString()));
+            if (PageIndex < pages - 1) writer.Write(Link("P" + (PageIndex + 1), ">"));
+            writer.Write("</div>");
+        }
+
+        // its items, the one whose value is given selected; an empty item first where they have none
+        void RenderSelect(HtmlTextWriter writer, string name, ComboBoxProperties p, string value, string attributes)
+        {
+            List<string[]> items = Items(p).Cast<object>().Select(item => new[] { Convert.ToString(DataBinder.GetPropertyValue(item, p.ValueField)),
+                Convert.ToString(DataBinder.GetPropertyValue(item, p.TextField)) }).ToList();
+            if (!items.Any(item => item[0] == "")) items.Insert(0, new[] { "", "" });
+            writer.Write("<select name=\"{0}\"{1}>", name, attributes);
+            foreach (string[] item in items)
+                writer.Write("<option value=\"{0}\"{1}>{2}</option>", HttpUtility.HtmlAttributeEncode(item[0]), item[0] == value ? " selected=\"selected\"" : "",
+                    HttpUtility.HtmlEncode(item[1]));
+            writer.Write("</select>");
         }
 
         // The popup edit form: an editor per column when the grid's DataSourceID can update, else the row read-only.
@@ -544,17 +660,7 @@ namespace DevExpress.Web.ASPxGridView
                 if (!editable)
                     writer.Write(HttpUtility.HtmlEncode(Format(c, value)));
                 else if (c is GridViewDataComboBoxColumn)
-                {
-                    ComboBoxProperties p = ((GridViewDataComboBoxColumn)c).PropertiesComboBox;
-                    writer.Write("<select name=\"{0}\"><option value=\"\"></option>", name);
-                    foreach (object item in Items(p))
-                    {
-                        string v = Convert.ToString(DataBinder.GetPropertyValue(item, p.ValueField));
-                        writer.Write("<option value=\"{0}\"{1}>{2}</option>", HttpUtility.HtmlAttributeEncode(v), v == Convert.ToString(value) ? " selected=\"selected\"" : "",
-                            HttpUtility.HtmlEncode(Convert.ToString(DataBinder.GetPropertyValue(item, p.TextField))));
-                    }
-                    writer.Write("</select>");
-                }
+                    RenderSelect(writer, name, ((GridViewDataComboBoxColumn)c).PropertiesComboBox, Convert.ToString(value), "");
                 else
                     writer.Write("<input name=\"{0}\" value=\"{1}\" />", name, HttpUtility.HtmlAttributeEncode(Convert.ToString(value)));
                 writer.Write("</td></tr>");
