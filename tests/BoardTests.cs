@@ -93,23 +93,21 @@ namespace Site.Tests
         [Fact]
         public void TheBoardShowsTenAdsAPageAndReservesOnPageTwo()
         {
-            DateTime first = DateTime.Now.AddHours(2);
+            DateTime first = AdTests.UniqueDate(1).Date.AddHours(8); // a day of its own
             Browser owner = AdTests.Owner(first, "4", "");
             for (int i = 1; i <= 11; i++) AdTests.Save(owner, 1, first.AddMinutes(i), "4", "", "strana");
             string nick;
             Browser b = NewUser(out nick);
             Assert.Equal(10, b.Rows(Grid).Count);
+            b.Filter(Grid, "DATUM", first.ToString("dd.MM.yyyy"));
             b.Post(target: P + Grid, argument: "P1");
             Assert.Contains("< 1 2", b.Text());
-            string[] row = b.Rows(Grid)[0];
-            int index = b.RowIndex(Grid, row[3]);
-            Assert.Equal(10, index);
-            string left = b.Cell(Grid, index, "Zbýva");
+            int row = b.RowIndex(Grid, first.AddMinutes(10).ToString("dd.MM.yyyy HH:mm"));
+            Assert.Equal(10, row);
 
-            Reserve(b, index, "1", "", "");
+            Reserve(b, row, "1", "", "");
             Assert.Equal("Rezervace byla úspěšná", b.Label("ASPxLabRezervace"));
-            b.Filter(Grid, "DATUM", row[3]);
-            Assert.Equal((int.Parse(left) - 1).ToString(), b.Cell(Grid, 0, "Zbýva"));
+            Assert.Equal("3", b.Cell(Grid, row, "Zbýva"));
         }
 
         [Fact]
