@@ -277,10 +277,16 @@ namespace DevExpress.Web.ASPxGridView
             }
         }
 
+        // the column a filter is keyed to
+        GridViewDataColumn FilteredColumn(string fieldName)
+        {
+            return columns.OfType<GridViewDataColumn>().First(d => d.FieldName == fieldName);
+        }
+
         // a combo-box column's value equals the picked item; any other column's text begins with what was typed
         bool Matches(string fieldName, object value, string filter)
         {
-            GridViewDataColumn c = columns.OfType<GridViewDataColumn>().First(d => d.FieldName == fieldName);
+            GridViewDataColumn c = FilteredColumn(fieldName);
             if (c is GridViewDataComboBoxColumn) return Convert.ToString(value) == filter;
             return Format(c, value).StartsWith(filter, StringComparison.OrdinalIgnoreCase);
         }
@@ -588,7 +594,7 @@ namespace DevExpress.Web.ASPxGridView
             {
                 NameValueCollection filter = HttpUtility.ParseQueryString(Filter);
                 writer.Write("<div class=\"filterbar\">{0} {1}</div>", HttpUtility.HtmlEncode(string.Join(" And ", filter.AllKeys.Select(f =>
-                    string.Format(columns[f] is GridViewDataComboBoxColumn ? "[{0}] = '{1}'" : "[{0}] Begins with '{1}'", columns[f].Caption, filter[f])))),
+                    string.Format(FilteredColumn(f) is GridViewDataComboBoxColumn ? "[{0}] = '{1}'" : "[{0}] Begins with '{1}'", FilteredColumn(f).Caption, filter[f])))),
                     Link("Z", settingsText.FilterBarClear ?? "Clear"));
             }
             if (PageRows < Rows.Count) RenderPager(writer);
