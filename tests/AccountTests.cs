@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Diagnostics;
 using Xunit;
 using static Site.Tests.Browser;
 
@@ -10,6 +11,17 @@ namespace Site.Tests
         static Dictionary<string, string> Registration(string nick) => new Dictionary<string, string> {
             [P + "ASPxTB_Jmeno"] = "Eva", [P + "ASPxTB_Prijmeni"] = "Malá", [P + "ASPxTB_Nick"] = nick, [P + "ASPxTB_Heslo"] = "tajne",
             [P + "ASPxCB_Opravneni"] = "3", [P + "ASPxTB_NajetoKM"] = "120000", [P + "ASPxTB_DobaRizeni"] = "12" };
+
+        // what run.sh's MariaDB holds, through its own client
+        static string Database(string sql)
+        {
+            var run = Process.Start(new ProcessStartInfo("mariadb", "-h127.0.0.1 -P3307 -uDB_USER -pDB_PASSWORD -N vytezovani") { RedirectStandardInput = true, RedirectStandardOutput = true });
+            run.StandardInput.Write(sql);
+            run.StandardInput.Close();
+            string result = run.StandardOutput.ReadToEnd().Trim();
+            run.WaitForExit();
+            return result;
+        }
 
         [Fact]
         public void RegisterOffersLicencesSucceedsClearsTheFormAndRefusesATakenNick()
@@ -23,6 +35,9 @@ namespace Site.Tests
             Assert.Equal("Vaše registrace byla úspěšná", b.Label("Lab_Registrace"));
             Assert.Equal("", b.Value("ASPxTB_Nick"));
             Assert.Equal("", b.Value("ASPxCB_Opravneni"));
+            string stored = Database("select heslo from a_uzivatele where uziv_jmeno = '" + nick + "'");
+            Assert.NotEqual("tajne", stored);
+            Assert.Equal(44, stored.Length); // salt and hash
 
             b.Click("ASPxBtnRegistrovat", Registration(nick));
             Assert.Equal("Zvolte jiné uživatlské jméno.", b.Label("Lab_Registrace"));

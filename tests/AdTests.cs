@@ -100,12 +100,24 @@ namespace Site.Tests
             int row;
             BoardTests.Reserve(BoardTests.Visitor(first, out row), row, "1", "", "reakce");
 
-            b.Get("Default.aspx"); // the site's user is static (DB.cs): the visitor logged in last
             b.Menu(1);
             b.Post(target: P + Grid, argument: "X" + b.RowIndex(Grid, "jedeme"));
             b.Click("ASPxButton1", new Dictionary<string, string> { [P + Grid] = b.RowIndex(Grid, "druhý").ToString() });
             Assert.Equal(new[] { "-", "jedeme" }, new[] { b.Rows(Grid)[0][0], Assert.Single(b.Rows(Grid))[12] });
             Assert.Equal("reakce", Assert.Single(b.Rows(Grid + "$detail$ASPxGV_DetailInz"))[6]);
+        }
+
+        [Fact]
+        public void EachUserSavesAndSeesOnlyTheirOwnAdsWhileAnotherIsLoggedIn()
+        {
+            DateTime first = UniqueDate();
+            Browser a = Owner(first, "3", "");
+            string nick;
+            Browser b = NewUser(out nick);
+            Save(a, 1, first.AddDays(1), "4", "", "druhý");
+            Assert.Equal(2, a.Rows(Grid).Count);
+            b.Menu(1);
+            Assert.Empty(b.Rows(Grid));
         }
 
         [Fact]

@@ -6,7 +6,7 @@ using System.Net.Http;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// The site keeps the logged user in static fields (DB.cs): one test at a time.
+// The site keeps its grids and ads in static fields (DB.cs): one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Site.Tests

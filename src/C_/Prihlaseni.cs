@@ -37,7 +37,7 @@ namespace VytezovaniVozidel
             string OK = "Neznámé uživatelské jméno nebo heslo!";           
             DataRow DB_LOG = DB.I.LOGIN(user);           
             if (DB_LOG == null) return OK;
-            if (heslo.Trim() == DB_LOG["HESLO"].ToString().Trim())
+            if (DB.OveritHeslo(heslo.Trim(), DB_LOG["HESLO"]))
             {
                 return string.Empty;
             }

@@ -4,6 +4,8 @@ using System.Data;
 using System.Data.OracleClient;
 using System.Web.UI;
 using System.Text;
+using System.Web;
+using System.Security.Cryptography;
 using DevExpress.Web.ASPxGridView;
 using DevExpress.Web.ASPxEditors;
 
@@ -47,7 +49,7 @@ left join a_barvy on a_barvy.id_barvy =a_vozidla.id_barvy
 left join a_typ on a_typ.id_typ=a_vozidla.id_typ
 left join a_typ_hmotnost on a_typ_hmotnost.id_typhmotnost = a_vozidla.id_typhmotnost
 left join a_Volne_misto on a_volne_misto.id_volnemisto=a_inzeraty.id_volnemisto
-left join a_reakce on a_reakce.id_inzeratu=a_inzeraty.id_inzeratu
+left join (select id_inzeratu, sum(pocet_mist) pocet_mist from a_reakce group by id_inzeratu) a_reakce on a_reakce.id_inzeratu=a_inzeraty.id_inzeratu
 
 left join Inzerovano on Inzerovano.id_inzeratu = a_inzeraty.id_inzeratu
 left join Pozadovane on Pozadovane.id_inzeratu = Inzerovano.id_inzeratu
@@ -180,8 +182,16 @@ left join a_reakce on a_reakce.id_inzeratu=a_inzeraty.id_inzeratu
             value = Convert.ToDouble(dt.Rows[0]["ROZDIL"]);
             return value;
         }
-        public static int userID;
-        public static string userName;
+        public static int userID // přihlášený uživatel dané session
+        {
+            get { object id = HttpContext.Current.Session["loged_IDuser"]; return id == null ? -1 : (int)id; }
+            set { HttpContext.Current.Session["loged_IDuser"] = value; }
+        }
+        public static string userName
+        {
+            get { return (string)HttpContext.Current.Session["loged_userName"]; }
+            set { HttpContext.Current.Session["loged_userName"] = value; }
+        }
         public static string userPass;
         public DataTable DT_MESTA()
         {
@@ -290,10 +300,10 @@ left join a_reakce on a_reakce.id_inzeratu=a_inzeraty.id_inzeratu
         }
         public int GetCountIDAInzeraty()
         {
-            string sql = "SELECT COUNT(*) pocet FROM A_Inzeraty where ID_UZIVATELE = 13";
+            string sql = "SELECT COUNT(*) pocet FROM A_Inzeraty where ID_UZIVATELE = :id_uzivatele";
 
             DataTable dt = new DataTable();
-            I.TableDataLoad(dt, sql);
+            I.TableDataLoad(dt, sql, Parametr("id_uzivatele", userID));
             if (dt.Rows.Count == 0)
                 return -1;
             return Convert.ToInt32(dt.Rows[0][0]);
@@ -301,8 +311,8 @@ left join a_reakce on a_reakce.id_inzeratu=a_inzeraty.id_inzeratu
         public bool GetCountRecordReakce(object idInz)
         {
             DataTable dt = new DataTable();
-            I.TableDataLoad(dt, "select  count(*) from a_inzeraty left join a_reakce on a_reakce.id_inzeratu=a_inzeraty.id_inzeratu where a_inzeraty.id_inzeratu = :id_inzeratu", Parametr("id_inzeratu", idInz));
-            if (dt.Rows.Count == 0)
+            I.TableDataLoad(dt, "select  count(a_reakce.id_reakce) from a_inzeraty left join a_reakce on a_reakce.id_inzeratu=a_inzeraty.id_inzeratu where a_inzeraty.id_inzeratu = :id_inzeratu", Parametr("id_inzeratu", idInz));
+            if (dt.Rows.Count == 0 || Convert.ToInt32(dt.Rows[0][0]) == 0)
                 return true;
             return false;
         }
@@ -332,6 +342,32 @@ left join a_reakce on a_reakce.id_inzeratu=a_inzeraty.id_inzeratu
             if (dt.Rows.Count == 0)
                 return null;
             return dt.Rows[0];
+        }
+        public static string HashHesla(object heslo) // Heslo se ukládá jako base64(sůl + PBKDF2 hash)
+        {
+            byte[] sul = new byte[16];
+            using (RandomNumberGenerator rng = RandomNumberGenerator.Create()) rng.GetBytes(sul);
+            return HashHesla(Convert.ToString(heslo).Trim(), sul);
+        }
+        private static string HashHesla(string heslo, byte[] sul)
+        {
+            using (Rfc2898DeriveBytes kdf = new Rfc2898DeriveBytes(heslo, sul, 10000, HashAlgorithmName.SHA256))
+            {
+                byte[] ulozit = new byte[32];
+                sul.CopyTo(ulozit, 0);
+                kdf.GetBytes(16).CopyTo(ulozit, 16);
+                return Convert.ToBase64String(ulozit);
+            }
+        }
+        public static bool OveritHeslo(string heslo, object ulozene) // Porovná heslo s uloženým hashem
+        {
+            byte[] data;
+            try { data = Convert.FromBase64String(ulozene.ToString()); }
+            catch (FormatException) { return false; }
+            if (data.Length != 32) return false;
+            byte[] sul = new byte[16];
+            Array.Copy(data, sul, 16);
+            return HashHesla(heslo, sul) == ulozene.ToString();
         }
         public int GetIdUser(string nick)
         {
@@ -505,7 +541,7 @@ left join a_reakce on a_reakce.id_inzeratu=a_inzeraty.id_inzeratu
                 Parametr("jmeno", jmeno),
                 Parametr("prijmeni", prijmeni),
                 Parametr("nick", nick),
-                Parametr("heslo", heslo),
+                Parametr("heslo", HashHesla(heslo)),
                 Parametr("email", email),
                 Parametr("mobil", mobil),
                 Parametr("km", km),
