@@ -40,7 +40,7 @@ namespace VytezovaniVozidel
                 ASPxMenu1.Items[2].Enabled = true;
                 ASPxMenu1.Items[3].Text = "Odhlásit";
 
-                DB.I.Grid_Inzeraty.Columns["Rezervace"].Visible = true;
+                if (DB.I.Grid_Inzeraty != null) DB.I.Grid_Inzeraty.Columns["Rezervace"].Visible = true;
 
                 if (DB.userName != null)
                 {

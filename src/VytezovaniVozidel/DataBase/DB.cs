@@ -96,7 +96,11 @@ left join a_reakce on a_reakce.id_inzeratu=a_inzeraty.id_inzeratu
                 "Data Source=oracle.example/oracle10;Persist Security Info=True;User ID=DB_USER;Password=DB_PASSWORD;Unicode=True";
 
 
-        public ASPxGridView Grid_Inzeraty;
+        public ASPxGridView Grid_Inzeraty // grid inzerátů právě zpracovávané stránky Default
+        {
+            get { return (ASPxGridView)HttpContext.Current.Items["Grid_Inzeraty"]; }
+            set { HttpContext.Current.Items["Grid_Inzeraty"] = value; }
+        }
         
         #region Singleton
         private static DB i = new DB();
