@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/MasterPage.Master" AutoEventWireup="true" CodeBehind="Registrace.cs" Inherits="VytezovaniVozidel.Registrace" %>
+<%@ Page Language="C#" MasterPageFile="~/MasterPage.Master" AutoEventWireup="true" CodeBehind="Registrace.aspx.cs" Inherits="VytezovaniVozidel.Registrace" %>
 
 <%@ Register Assembly="DevExpress.Web.ASPxEditors.v10.2" Namespace="DevExpress.Web.ASPxEditors" TagPrefix="dx" %>
 <asp:Content ID="Content2" ContentPlaceHolderID="DefaultDomu" runat="server">
