@@ -249,11 +249,11 @@ namespace VytezovaniVozidel
         {
             e.Cancel = true;
             //Získáme hodnotu vyplněnou do aspx sloupce 'name'
-            int revakceID = Convert.ToInt32(e.Keys[0]);
-            int uiv_id = Convert.ToInt32(e.Values[0]);          
-            if (uiv_id == DB.userID)
+            int reakceID = Convert.ToInt32(e.Keys[0]);
+            int uziv_id = Convert.ToInt32(e.Values[0]);          
+            if (uziv_id == DB.userID)
             {
-                bool OK = DB.I.DELETE_REAKCE(revakceID);
+                bool OK = DB.I.DELETE_REAKCE(reakceID);
             }
             else
             {

@@ -44,7 +44,7 @@ namespace VytezovaniVozidel
             {
                 Response.Cookies["statusinsert"].Expires = DateTime.Now.AddDays(1d);
                 
-                DB.IzeratyRowState = DB.RowState.Edit;
+                DB.InzeratyRowState = DB.RowState.Edit;
                 SetPropertyGrid(ASPxGV_Inzeraty);
                 ASPxGV_Inzeraty.DataBind();
 
@@ -164,7 +164,7 @@ namespace VytezovaniVozidel
 
         protected void ASPxBtnUlozit_Click(object sender, EventArgs e)
         {
-            int keyd=0;
+            int keyID=0;
             bool ret;
 
             if (ASPxGV_Inzeraty.VisibleRowCount == 0)
@@ -180,32 +180,32 @@ namespace VytezovaniVozidel
 
                 if (ret) { Response.Cookies["statusinsert"].Value = "UPDATE"; statusinsert = "UPDATE"; }
 
-                keyd = DB.I.GetNewIDAInzeraty();
+                keyID = DB.I.GetNewIDAInzeraty();
 
 
             }
             else
             {
-                keyd = Convert.ToInt32(ASPxGV_Inzeraty.GetRowValues(ASPxGV_Inzeraty.FocusedRowIndex, "ID_INZERATU"));
+                keyID = Convert.ToInt32(ASPxGV_Inzeraty.GetRowValues(ASPxGV_Inzeraty.FocusedRowIndex, "ID_INZERATU"));
 
                 
                 GetTypInzeratu(Convert.ToInt32(ASPxLabTab.Text));
                 
-                ret = DB.I.UPDATE_INZERATY(IDtypu.IdInzerat, IDtypu.IdDopravy, ASPxCB_Odkud.Value, ASPxCB_Kam.Value, ASPxCB_Pres.Value, ASPxTE_Datum.DateTime, ASPxCB_Vozidlo.Value, ASPxTB_Cena.Text, ASPxTB_Poznamka.Text, ASPxTB_PocetOsob.Text, ASPxCB_VolneMisto.Value, keyd);
+                ret = DB.I.UPDATE_INZERATY(IDtypu.IdInzerat, IDtypu.IdDopravy, ASPxCB_Odkud.Value, ASPxCB_Kam.Value, ASPxCB_Pres.Value, ASPxTE_Datum.DateTime, ASPxCB_Vozidlo.Value, ASPxTB_Cena.Text, ASPxTB_Poznamka.Text, ASPxTB_PocetOsob.Text, ASPxCB_VolneMisto.Value, keyID);
             }
 
             DB.aInzeraty = DB.I.DT_INZERATY(DB.userID);
             ASPxGV_Inzeraty.DataSource = DB.aInzeraty;
             ASPxGV_Inzeraty.DataBind();
             
-            ASPxGV_Inzeraty.FocusedRowIndex = GetRowIndexToKeyID(ASPxGV_Inzeraty, keyd); 
+            ASPxGV_Inzeraty.FocusedRowIndex = GetRowIndexToKeyID(ASPxGV_Inzeraty, keyID); 
             
         }
 
         protected void ASPxButton1_Click(object sender, EventArgs e)
         {
-            int keyd = Convert.ToInt32(ASPxGV_Inzeraty.GetRowValues(ASPxGV_Inzeraty.FocusedRowIndex, "ID_INZERATU"));
-            bool ret = DB.I.DELETE_INZERATY(keyd);
+            int keyID = Convert.ToInt32(ASPxGV_Inzeraty.GetRowValues(ASPxGV_Inzeraty.FocusedRowIndex, "ID_INZERATU"));
+            bool ret = DB.I.DELETE_INZERATY(keyID);
             DB.aInzeraty = DB.I.DT_INZERATY(DB.userID);
                         
             ASPxGV_Inzeraty.DataSource = DB.aInzeraty;

@@ -28,9 +28,9 @@ namespace VytezovaniVozidel
             
         }
 
-        private void SetLogedControls(bool F)
+        private void SetLogedControls(bool loged)
         {
-            if (F) {
+            if (loged) {
 
                 DB.userName = Session["loged_user"].ToString();
                 DB.userID = DB.I.GetIdUser(DB.userName);

@@ -34,14 +34,14 @@ namespace VytezovaniVozidel
 
         private string Overit(string user, string heslo) // Metoda pro získaní userid o zaheslování
         {
-            string OK = "Neznámé uživatelské jméno nebo heslo!";           
+            string chyba = "Neznámé uživatelské jméno nebo heslo!";           
             DataRow DB_LOG = DB.I.LOGIN(user);           
-            if (DB_LOG == null) return OK;
+            if (DB_LOG == null) return chyba;
             if (DB.OveritHeslo(heslo.Trim(), DB_LOG["HESLO"]))
             {
                 return string.Empty;
             }
-            else return OK;
+            else return chyba;
         }
         private void SaveSession(string Nick)// Metoda pro ulození registračního jména do session
         {

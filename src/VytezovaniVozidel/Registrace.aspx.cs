@@ -47,8 +47,8 @@ namespace VytezovaniVozidel
         protected void ASPxBtnRegistrovat_Click(object sender, EventArgs e)//Metoda pro tlačítko Registrace
         {
             bool OK;
-            bool Nick = DB.I.GetFreeName(ASPxTB_Nick.Text);
-            if (Nick == true) // Metoda pro kontrolu uživ. jména
+            bool obsazeno = DB.I.GetUsedName(ASPxTB_Nick.Text);
+            if (obsazeno == true) // Metoda pro kontrolu uživ. jména
             {
                 Lab_Registrace.Text = "Zvolte jiné uživatlské jméno.";
             }

@@ -320,7 +320,7 @@ left join a_reakce on a_reakce.id_inzeratu=a_inzeraty.id_inzeratu
                 return true;
             return false;
         }
-        public bool GetFreeName(object uzivatel)
+        public bool GetUsedName(object uzivatel)
         {
             bool value = false;
 
@@ -584,6 +584,6 @@ left join a_reakce on a_reakce.id_inzeratu=a_inzeraty.id_inzeratu
          
         }
         public enum RowState { Insert, Edit, Browse }
-        public static RowState IzeratyRowState = RowState.Browse;
+        public static RowState InzeratyRowState = RowState.Browse;
     }
 }
